@@ -27,6 +27,23 @@ namespace Plugins.AutoDeskInventor
             return application.BaseFileName.Equals("Inventor.exe", StringComparison.OrdinalIgnoreCase);
         }
 
+        protected override DocumentInfo GetDocumentInfo(ApplicationInfo application)
+        {
+            DocumentInfo doc;
+            try
+            {
+                doc = ReadActiveDocument();
+            }
+            catch (COMException e) when ((uint)e.ErrorCode == ServerCallRetryLater)
+            {
+                // Inventor is busy: the document last kept for this window is given.
+                _documents.TryGetValue(application.WindowTitle, out doc);
+                return doc;
+            }
+            _documents[application.WindowTitle] = doc;
+            return doc;
+        }
+
         private DocumentInfo ReadActiveDocument()
         {
             dynamic inventor = null;
